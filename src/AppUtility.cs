@@ -330,8 +330,7 @@ namespace JalvaLin
 
         /// <summary>
         /// Processes offline .req files one by one. A file is replaced by a .res file only when the
-        /// lock succeeded. A file in Unlock mode stops the run and returns false without closing
-        /// progressForm.
+        /// lock succeeded. A file in Unlock mode stops the run and returns false.
         /// </summary>
         public static Boolean RegisterApplicationsForRequestFiles(List<String> reqFilePaths, Boolean standaloneMode, ProgressForm progressForm)
         {
@@ -391,7 +390,8 @@ namespace JalvaLin
                     }
                     else
                     {
-                        TopMostMessageBox.Show(TranslationManager.Translate("Messages.LockUnlockForm.InvalidRequestFileMode"),
+                        progressForm.Close();
+                        TopMostMessageBox.Show(TranslationManager.Translate("Gui.LockUnlockForm.InvalidRequestFileMode"),
                             AppUtility.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
@@ -636,12 +636,29 @@ namespace JalvaLin
 
         public static int StoreActivationOnServer(Applications applications)
         {
-            return 0;
+            return StoreOnServer(applications, NetCalc.CallType.STORE_ACTIVATION);
         }
 
         public static int StoreDeactivationOnServer(Applications applications)
         {
-            return 0;
+            return StoreOnServer(applications, NetCalc.CallType.STORE_DEACTIVATION);
+        }
+
+        /// <summary>
+        /// Tells the server about the offline licences of the applications' computer.
+        /// </summary>
+        private static int StoreOnServer(Applications applications, NetCalc.CallType callType)
+        {
+            var applicationPackage = applications.GetFirstApplicationPackage();
+
+            NetCalc.NetCalcClientData netCalcClientData = applications.GetClientData();
+            netCalcClientData.m_clientId = Convert.ToInt32(applicationPackage.HostClientId);
+
+            int[] programIdArray = GetProgramIdArray(applicationPackage);
+            JsonResponse jsonResponse = null;
+
+            return NetCalc.CallNetCalc(netCalcClientData, Convert.ToInt32(applicationPackage.TrialInfo), true,
+                new CodeMessagePair(), programIdArray, new CodeMessagePair[programIdArray.Length], callType, ref jsonResponse);
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace JalvaLin
             }
             catch
             {
-                return "!" + key + "." + twoLetterISOLanguageName + "!";
+                return null;
             }
         }
 

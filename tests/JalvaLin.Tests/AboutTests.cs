@@ -1,0 +1,105 @@
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using JalvaLin;
+using Xunit;
+
+namespace JalvaLin.Tests
+{
+    /// <summary>
+    /// Jobs 10 to 12: the About dialog, the update check and what the report lists.
+    /// </summary>
+    public class AboutTests
+    {
+        [Fact]
+        public void ShowUpdatesBoxIsKeptInTheRegistry()
+        {
+            TestSupport.StartAsProgram(AppUtility.Mode.GRID);
+            AboutDialog about = new AboutDialog();
+            CheckBox showUpdates = TestSupport.GetField<CheckBox>(about, "showUpdatesCheckBox");
+            Assert.Equal(AppUtility.AppName + " 1.0.0", TestSupport.GetField<Label>(about, "appNameLabel").Text);
+
+            showUpdates.Checked = false;
+            showUpdates.Checked = true;
+            Assert.Equal("1", RegistryUtility.GetShowUpdatesState());
+            Assert.True(TestSupport.GetField<CheckBox>(new AboutDialog(), "showUpdatesCheckBox").Checked);
+
+            showUpdates.Checked = false;
+            Assert.Equal("0", RegistryUtility.GetShowUpdatesState());
+            Assert.False(TestSupport.GetField<CheckBox>(new AboutDialog(), "showUpdatesCheckBox").Checked);
+        }
+
+        /// <summary>
+        /// Presses the About dialog's update button while the update list is served by a proxy on
+        /// 127.0.0.1 (null: the list can't be had), and returns what the check said.
+        /// </summary>
+        private static string CheckUpdatesWithList(string version)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                using (NetworkStream stream = client.GetStream())
+                {
+                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    while (!string.IsNullOrEmpty(reader.ReadLine()))
+                    {
+                    }
+                    byte[] body = Encoding.UTF8.GetBytes(version == null ? "" : string.Format(
+                        "<programs><NLM lang=\"{0}\" version=\"{1}\" link=\"http://127.0.0.1/download\"/></programs>",
+                        TranslationManager.Instance.CurrentLanguage, version));
+                    byte[] head = Encoding.ASCII.GetBytes(string.Format("HTTP/1.1 {0}\r\nContent-Length: {1}\r\nConnection: close\r\n\r\n",
+                        version == null ? "404 Not Found" : "200 OK", body.Length));
+                    stream.Write(head, 0, head.Length);
+                    stream.Write(body, 0, body.Length);
+                }
+            });
+            server.IsBackground = true;
+            server.Start();
+
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            try
+            {
+                TestSupport.StartAsProgram(AppUtility.Mode.GRID);
+                AboutDialog about = new AboutDialog();
+                about.Show();
+                using (DialogCloser closer = new DialogCloser())
+                {
+                    TestSupport.GetField<Button>(about, "checkUpdatesButton").PerformClick();
+                    about.Close();
+                    return closer.AllTexts;
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void UpdateCheckOffersANewerVersionAndOtherwiseSaysUpToDate()
+        {
+            string upToDate = TranslationManager.Translate("Gui.ProgramIsUpToDate");
+
+            Assert.Equal(string.Format(TranslationManager.Translate("Gui.UpdatesAvailable"), "99.0"), CheckUpdatesWithList("99.0"));
+            Assert.Equal(upToDate, CheckUpdatesWithList(typeof(AppUtility).Assembly.GetName().Version.ToString()));
+            Assert.Equal(upToDate, CheckUpdatesWithList(null));
+        }
+
+        [Fact]
+        public void ReportListsTheInstalledProgramsOfTheMakerOrAll()
+        {
+            Assert.Equal(new[] { "PelvaTra-TERMOCAD 5.2.1" }, RegistryUtility.GetInstalledApps(false)
+                .Select(a => a.Name + " " + a.Version).Distinct().ToArray());
+            Assert.Equal(new[] { "Example Viewer 2.0.7", "PelvaTra-TERMOCAD 5.2.1" }, RegistryUtility.GetInstalledApps(true)
+                .Select(a => a.Name + " " + a.Version).Distinct().OrderBy(n => n).ToArray());
+        }
+    }
+}
