@@ -66,7 +66,6 @@ namespace JalvaLin.Tests
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
             try
             {
-                TestSupport.StartAsProgram(AppUtility.Mode.GRID);
                 AboutDialog about = new AboutDialog();
                 about.Show();
                 using (DialogCloser closer = new DialogCloser())
@@ -86,6 +85,7 @@ namespace JalvaLin.Tests
         [Fact]
         public void UpdateCheckOffersANewerVersionAndOtherwiseSaysUpToDate()
         {
+            TestSupport.StartAsProgram(AppUtility.Mode.GRID);
             string upToDate = TranslationManager.Translate("Gui.ProgramIsUpToDate");
 
             Assert.Equal(string.Format(TranslationManager.Translate("Gui.UpdatesAvailable"), "99.0"), CheckUpdatesWithList("99.0"));

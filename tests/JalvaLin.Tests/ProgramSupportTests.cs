@@ -31,17 +31,15 @@ namespace JalvaLin.Tests
         public void SaveLogAppendsTheRunsLinesToTheTempFolder()
         {
             string path = Path.Combine(Path.GetTempPath(), "JalvaLin.txt");
-            Logger.Log("earlier run");
-            Logger.SaveLog();
-            string before = File.ReadAllText(path);
+            string earlierRun = "earlier run " + Guid.NewGuid();
+            File.AppendAllText(path, earlierRun);
             string line = "this run " + Guid.NewGuid();
 
             Logger.Log(line);
             Logger.SaveLog();
 
-            string after = File.ReadAllText(path);
-            Assert.StartsWith(before, after);
-            Assert.Contains(line, after.Substring(before.Length));
+            string log = File.ReadAllText(path);
+            Assert.InRange(log.IndexOf(earlierRun), 0, log.IndexOf(line));
         }
 
         [Fact]

@@ -146,8 +146,8 @@ namespace JalvaLin.Tests
     }
 
     /// <summary>
-    /// Closes the message boxes and message forms that a job opens on this thread, and keeps
-    /// their texts.
+    /// Closes the message boxes, message forms and other dialogs that a job opens on this
+    /// thread, and keeps their texts.
     /// </summary>
     public sealed class DialogCloser : IDisposable
     {
@@ -170,6 +170,11 @@ namespace JalvaLin.Tests
                     else if (form is MultilineMessageForm)
                     {
                         Texts.Add(TestSupport.GetField<TextBox>(form, "messageTextBox").Text);
+                        form.Close();
+                    }
+                    else if (form.Modal)
+                    {
+                        Texts.Add(form.Text);
                         form.Close();
                     }
                 }
