@@ -94,6 +94,22 @@ namespace JalvaLin.Tests
         }
 
         [Fact]
+        public void AutomaticUpdateCheckAsksOnceAndKeepsTheAnswer()
+        {
+            TestSupport.StartAsProgram(AppUtility.Mode.GRID);
+            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"SOFTWARE\NLM").DeleteValue("ShowUpdates", false);
+
+            using (DialogCloser closer = new DialogCloser())
+            {
+                AppUtility.CheckUpdates(false);
+                AppUtility.CheckUpdates(false);
+
+                Assert.Equal(new[] { TranslationManager.Translate("Gui.ShouldShowAvailableUpdates") }, closer.Texts);
+            }
+            Assert.Equal("0", RegistryUtility.GetShowUpdatesState());
+        }
+
+        [Fact]
         public void ReportListsTheInstalledProgramsOfTheMakerOrAll()
         {
             Assert.Equal(new[] { "PelvaTra-TERMOCAD 5.2.1" }, RegistryUtility.GetInstalledApps(false)
