@@ -364,10 +364,7 @@ namespace JalvaLin
                                 if (applications.GetFirstApplicationPackage().ApplicationDataList[0].OutputLicenseState
                                     .Equals("Valid"))
                                 {
-                                    // Replace changes every ".req" in the path, including any in
-                                    // directory names.
-                                    String newPath = path.Replace("." + AppUtility.OfflineLicReqFileExtension,
-                                        "." + AppUtility.OfflineLicResFileExtension);
+                                    String newPath = Path.ChangeExtension(path, AppUtility.OfflineLicResFileExtension);
                                     // The response timestamp marks the file as answered
                                     // (ContainsServerResponse) and uses the same format ParseExact
                                     // expects.
@@ -379,8 +376,7 @@ namespace JalvaLin
                             }
                             else
                             {
-                                String newPath = path.Replace("." + AppUtility.OfflineLicReqFileExtension,
-                                    "." + AppUtility.OfflineLicResFileExtension);
+                                String newPath = Path.ChangeExtension(path, AppUtility.OfflineLicResFileExtension);
                                 applications.ResponseTimeStamp = DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss");
                                 XmlUtility.WriteCipherXmlFile(newPath, applications);
 

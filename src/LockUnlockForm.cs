@@ -93,8 +93,10 @@ namespace JalvaLin
         {
             // Shown modally with this form as owner, so the dialog's CenterParent placement uses
             // this form.
-            AboutDialog aboutFrm = new AboutDialog();
-            aboutFrm.ShowDialog(this);
+            using (AboutDialog aboutFrm = new AboutDialog())
+            {
+                aboutFrm.ShowDialog(this);
+            }
         }
     }
 }

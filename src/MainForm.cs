@@ -609,8 +609,10 @@ namespace JalvaLin
 
         private void aboutButton_Click(object sender, EventArgs e)
         {
-            AboutDialog aboutDialog = new AboutDialog();
-            aboutDialog.ShowDialog(this);
+            using (AboutDialog aboutDialog = new AboutDialog())
+            {
+                aboutDialog.ShowDialog(this);
+            }
         }
 
         /// <summary>

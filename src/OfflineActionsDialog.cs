@@ -134,9 +134,8 @@ namespace JalvaLin
                         foreach (string requestPath in filePathsForCreateRequest)
                         {
                             // The response path is derived by swapping the request extension for
-                            // the response extension. Replace changes every occurrence in the full
-                            // path, not only the final one.
-                            string responsePath = requestPath.Replace("." + AppUtility.OfflineLicReqFileExtension, "." + AppUtility.OfflineLicResFileExtension);
+                            // the response extension.
+                            string responsePath = System.IO.Path.ChangeExtension(requestPath, AppUtility.OfflineLicResFileExtension);
                             // Only responses the server actually produced are read. Missing ones
                             // are skipped silently.
                             if (System.IO.File.Exists(responsePath))
@@ -287,7 +286,17 @@ namespace JalvaLin
                 }
 
                 // Only the top level of the chosen folder is searched. Subfolders are ignored.
-                string[] filePaths = System.IO.Directory.GetFiles(folderBrowserDialog.SelectedPath, "*." + AppUtility.OfflineLicResFileExtension);
+                string[] filePaths;
+                try
+                {
+                    filePaths = System.IO.Directory.GetFiles(folderBrowserDialog.SelectedPath, "*." + AppUtility.OfflineLicResFileExtension);
+                }
+                catch (Exception ex)
+                {
+                    TopMostMessageBox.Show(ex.Message, AppUtility.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Logger.Log("Błąd: " + ex.Message);
+                    return;
+                }
                 if (filePaths.Length == 0)
                 {
                     // With no response files the dialog stays open, so the user can choose another

@@ -60,13 +60,15 @@ namespace JalvaLin
 
         public static string GetDefaultShowUpdateState()
         {
-            RegistryKey appKey = Registry.LocalMachine.OpenSubKey(defaultUpdateRegistryKey);
-            if (appKey != null)
+            using (RegistryKey appKey = Registry.LocalMachine.OpenSubKey(defaultUpdateRegistryKey))
             {
-                object updateSettingObject = appKey.GetValue(showUpdatesKey);
-                if (updateSettingObject != null)
+                if (appKey != null)
                 {
-                    return ((int)updateSettingObject).ToString();
+                    object updateSettingObject = appKey.GetValue(showUpdatesKey);
+                    if (updateSettingObject != null)
+                    {
+                        return ((int)updateSettingObject).ToString();
+                    }
                 }
             }
             return null;
@@ -74,12 +76,18 @@ namespace JalvaLin
 
         public static string GetShowUpdatesState()
         {
-            return (string)Registry.CurrentUser.CreateSubKey(appRegistryKey).GetValue(showUpdatesKey);
+            using (RegistryKey appKey = Registry.CurrentUser.CreateSubKey(appRegistryKey))
+            {
+                return (string)appKey.GetValue(showUpdatesKey);
+            }
         }
 
         public static void SetShowUpdatesState(string state)
         {
-            Registry.CurrentUser.CreateSubKey(appRegistryKey).SetValue(showUpdatesKey, state);
+            using (RegistryKey appKey = Registry.CurrentUser.CreateSubKey(appRegistryKey))
+            {
+                appKey.SetValue(showUpdatesKey, state);
+            }
         }
 
         public static List<InstalledApplicationData> GetInstalledApps(bool allApplications)

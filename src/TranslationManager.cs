@@ -10,6 +10,7 @@ namespace JalvaLin
         private static TranslationManager m_translationManager;
         private string m_currentLanguage;
         private List<string> m_languages = new List<string>() { "pl", "en", "it_pc", "de", "cz", "br", "tw" };
+        private static Dictionary<string, string> m_cultureLanguages = new Dictionary<string, string>() { { "it", "it_pc" }, { "cs", "cz" }, { "pt", "br" }, { "zh", "tw" } };
 
         public event EventHandler LanguageChanged;
 
@@ -53,7 +54,8 @@ namespace JalvaLin
                 if (m_translationManager == null)
                 {
                     m_translationManager = new TranslationManager();
-                    m_translationManager.CurrentLanguage = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+                    string cultureLanguage = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+                    m_translationManager.CurrentLanguage = m_cultureLanguages.ContainsKey(cultureLanguage) ? m_cultureLanguages[cultureLanguage] : cultureLanguage;
                 }
                 return m_translationManager;
             }

@@ -19,11 +19,14 @@ namespace JalvaLin
             var dict = new Dictionary<string, object>();
             foreach (XmlNode child in root.ChildNodes)
             {
+                if (child.NodeType != XmlNodeType.Element)
+                    continue;
+
                 string name = child.Name;
                 if (child.Attributes != null && child.Attributes["id"] != null)
                     name = child.Attributes["id"].Value;
 
-                if (child.FirstChild.NodeType == XmlNodeType.Text)
+                if (child.FirstChild == null || child.FirstChild.NodeType == XmlNodeType.Text)
                     dict.Add(name, child.InnerText);
                 else
                     dict.Add(name, BuildDictionary(child));
@@ -82,7 +85,7 @@ namespace JalvaLin
             {
                 foreach (var e in dict)
                 {
-                    if (!_translations.ContainsKey(prefix))
+                    if (!_translations.ContainsKey(e.Key))
                         _translations.Add(e.Key, e.Value);
                     else
                         throw new InvalidDataException(

@@ -218,19 +218,21 @@ namespace JalvaLin
 
             try
             {
-                string url = "http://updates.vendor.example/xml/wersje_programow.xml";
+                string url = "https://updates.vendor.example/xml/wersje_programow.xml";
 
                 string language = TranslationManager.Instance.CurrentLanguage;
 
                 string version = null;
                 string link = null;
 
-                WebClient wc = new WebClient();
-                StreamReader reader = new StreamReader(wc.OpenRead(url));
-
-                XmlReader xmlReader = XmlReader.Create(
-                    new StringReader(reader.ReadToEnd())
-                );
+                XmlReader xmlReader;
+                using (WebClient wc = new WebClient())
+                using (StreamReader reader = new StreamReader(wc.OpenRead(url)))
+                {
+                    xmlReader = XmlReader.Create(
+                        new StringReader(reader.ReadToEnd())
+                    );
+                }
 
                 while (xmlReader.Read())
                 {

@@ -1,7 +1,9 @@
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -34,19 +36,35 @@ namespace JalvaLin.Tests
         }
 
         /// <summary>
-        /// Presses the About dialog's update button while the update list is served by a proxy on
-        /// 127.0.0.1 (null: the list can't be had), and returns what the check said.
+        /// Presses the About dialog's update button while the update list is served over TLS, with
+        /// the certificate that make test writes, through a proxy on 127.0.0.1 that tunnels only
+        /// to the update server's https port (null: the list can't be had), and returns what the
+        /// check said.
         /// </summary>
         private static string CheckUpdatesWithList(string version)
         {
+            X509Certificate2 certificate = new X509Certificate2(
+                Path.Combine(Path.GetDirectoryName(typeof(AboutTests).Assembly.Location), "update-server.pfx"), "");
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             Thread server = new Thread(() =>
             {
                 using (TcpClient client = listener.AcceptTcpClient())
-                using (NetworkStream stream = client.GetStream())
+                using (NetworkStream tunnel = client.GetStream())
                 {
-                    StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+                    StreamReader reader = new StreamReader(tunnel, Encoding.ASCII);
+                    if (reader.ReadLine() != "CONNECT updates.vendor.example:443 HTTP/1.1")
+                    {
+                        return;
+                    }
+                    while (!string.IsNullOrEmpty(reader.ReadLine()))
+                    {
+                    }
+                    byte[] established = Encoding.ASCII.GetBytes("HTTP/1.1 200 Connection established\r\n\r\n");
+                    tunnel.Write(established, 0, established.Length);
+                    SslStream stream = new SslStream(tunnel);
+                    stream.AuthenticateAsServer(certificate);
+                    reader = new StreamReader(stream, Encoding.ASCII);
                     while (!string.IsNullOrEmpty(reader.ReadLine()))
                     {
                     }
@@ -64,6 +82,8 @@ namespace JalvaLin.Tests
 
             IWebProxy proxy = WebRequest.DefaultWebProxy;
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            ServicePointManager.ServerCertificateValidationCallback = (sender, serverCertificate, chain, errors) =>
+                serverCertificate.GetCertHashString() == certificate.GetCertHashString();
             try
             {
                 AboutDialog about = new AboutDialog();
@@ -78,6 +98,7 @@ namespace JalvaLin.Tests
             finally
             {
                 WebRequest.DefaultWebProxy = proxy;
+                ServicePointManager.ServerCertificateValidationCallback = null;
                 listener.Stop();
             }
         }
