@@ -15,7 +15,7 @@ namespace JalvaLin
         /// one-application copy is in the registry and its response file is in the offline folder.
         /// Their entries and RequestTimeStamp come from that file. Returns null when there are none.
         /// </summary>
-        public static Applications GetOfflineLicenseAppliactions(Applications applications)
+        public static Applications GetOfflineLicenseApplications(Applications applications)
         {
             Applications offlineApplications = CopyWithApplications(applications, new List<ApplicationData>());
 
@@ -36,7 +36,7 @@ namespace JalvaLin
         /// <summary>
         /// Applications without an offline licence. Returns null when there are none.
         /// </summary>
-        public static Applications GetOnlineLicenseAppliactions(Applications applications)
+        public static Applications GetOnlineLicenseApplications(Applications applications)
         {
             Applications onlineApplications = CopyWithApplications(applications, new List<ApplicationData>());
 

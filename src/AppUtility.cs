@@ -104,29 +104,29 @@ namespace JalvaLin
         /// Marks every application Demo first, so anything the server calls skip stays Demo.
         /// Offline and online groups are then handled separately and merged back by product number.
         /// </summary>
-        public static void RegisterAppliactions(Applications applications)
+        public static void RegisterApplications(Applications applications)
         {
             applications.SetOutputLicenseState("Demo");
             
             // The variable names are swapped: this one holds the offline-licence group.
-            Applications onlineAppliactions = AppFilters.GetOfflineLicenseAppliactions(applications);
-            if (onlineAppliactions != null)
+            Applications onlineApplications = AppFilters.GetOfflineLicenseApplications(applications);
+            if (onlineApplications != null)
             {
                 Logger.Log("\n##### OFFLINE LICENSES #####");
-                Logger.Log(onlineAppliactions.GetNamesAsString());
-                StoreActivationOnServer(onlineAppliactions);
-                CopyOutputLicenseState(onlineAppliactions, applications);
+                Logger.Log(onlineApplications.GetNamesAsString());
+                StoreActivationOnServer(onlineApplications);
+                CopyOutputLicenseState(onlineApplications, applications);
             }
 
             // This one holds the online group; only this group talks to the server live
             // (forOfflineLicenses is false).
-            Applications offlineAppliactions = AppFilters.GetOnlineLicenseAppliactions(applications);
-            if (offlineAppliactions != null)
+            Applications offlineApplications = AppFilters.GetOnlineLicenseApplications(applications);
+            if (offlineApplications != null)
             {
                 Logger.Log("\n##### ONLINE LICENSES #####");
-                Logger.Log(offlineAppliactions.GetNamesAsString());
-                RegisterApplicationsOnServer(offlineAppliactions, false);
-                CopyOutputLicenseState(offlineAppliactions, applications);
+                Logger.Log(offlineApplications.GetNamesAsString());
+                RegisterApplicationsOnServer(offlineApplications, false);
+                CopyOutputLicenseState(offlineApplications, applications);
             }
         }
 
@@ -413,22 +413,22 @@ namespace JalvaLin
             }
         }
 
-        public static void UnregisterAppliactions(Applications applications)
+        public static void UnregisterApplications(Applications applications)
         {
-            Applications onlineAppliactions = AppFilters.GetOfflineLicenseAppliactions(applications);
-            if (onlineAppliactions != null)
+            Applications onlineApplications = AppFilters.GetOfflineLicenseApplications(applications);
+            if (onlineApplications != null)
             {
                 Logger.Log("\n##### OFFLINE LICENSES #####");
-                Logger.Log(onlineAppliactions.GetNamesAsString());
-                StoreDeactivationOnServer(onlineAppliactions);
+                Logger.Log(onlineApplications.GetNamesAsString());
+                StoreDeactivationOnServer(onlineApplications);
             }
 
-            Applications offlineAppliactions = AppFilters.GetOnlineLicenseAppliactions(applications);
-            if (offlineAppliactions != null)
+            Applications offlineApplications = AppFilters.GetOnlineLicenseApplications(applications);
+            if (offlineApplications != null)
             {
                 Logger.Log("\n##### ONLINE LICENSES #####");
-                Logger.Log(offlineAppliactions.GetNamesAsString());
-                UnregisterApplicationsOnServer(offlineAppliactions, false);
+                Logger.Log(offlineApplications.GetNamesAsString());
+                UnregisterApplicationsOnServer(offlineApplications, false);
             }
         }
         /// <summary>

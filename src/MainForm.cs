@@ -142,7 +142,7 @@ namespace JalvaLin
 
             // Offline licences are stored on the server before the grid shows them in blue. Blue
             // "on" is used only when the offline state is exactly "Valid".
-            Applications offlineApplications = AppFilters.GetOfflineLicenseAppliactions(Model.ApplicationList);
+            Applications offlineApplications = AppFilters.GetOfflineLicenseApplications(Model.ApplicationList);
             if (offlineApplications != null)
             {
                 Logger.Log("\n##### OFFLINE LICENSES #####");
@@ -172,7 +172,7 @@ namespace JalvaLin
                 }
             }
 
-            Applications onlineApplications = AppFilters.GetOnlineLicenseAppliactions(Model.ApplicationList);
+            Applications onlineApplications = AppFilters.GetOnlineLicenseApplications(Model.ApplicationList);
             if (onlineApplications != null)
             {
                 // Only apps with a valid file licence are sent to the server. An empty filtered

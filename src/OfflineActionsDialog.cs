@@ -42,7 +42,7 @@ namespace JalvaLin
         {
             //Jeśli jest dostępna jakaś licencja offline, to włącz możliwość zwrócenia licencji:
 
-            createReqFileForUnlockButton.Enabled = AppFilters.GetOfflineLicenseAppliactions(Model.ApplicationList) != null;
+            createReqFileForUnlockButton.Enabled = AppFilters.GetOfflineLicenseApplications(Model.ApplicationList) != null;
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace JalvaLin
         /// </summary>
         private void createReqFileForUnlockButton_Click(object sender, EventArgs evt)
         {
-            Applications appForUnlock = AppFilters.GetOfflineLicenseAppliactions(Model.ApplicationList);
+            Applications appForUnlock = AppFilters.GetOfflineLicenseApplications(Model.ApplicationList);
             if (appForUnlock == null)
             {
                 return;

@@ -39,11 +39,11 @@ namespace JalvaLin
                 {
                     if ("Unlock".Equals(Model.ApplicationList.RequestMode))
                     {
-                        AppUtility.UnregisterAppliactions(Model.ApplicationList);
+                        AppUtility.UnregisterApplications(Model.ApplicationList);
                     }
                     else
                     {
-                        AppUtility.RegisterAppliactions(Model.ApplicationList);
+                        AppUtility.RegisterApplications(Model.ApplicationList);
                     }
                     Model.WriteOutputXmlFile();
                 }

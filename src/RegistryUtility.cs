@@ -18,7 +18,7 @@ namespace JalvaLin
 
         public static void AddToRegistry(string hash, Applications applications)
         {
-            Registry.CurrentUser.CreateSubKey(appRegistryKey).SetValue(hash, GetRegistryStringForAppliactions(applications));
+            Registry.CurrentUser.CreateSubKey(appRegistryKey).SetValue(hash, GetRegistryStringForApplications(applications));
         }
 
         public static void RemoveFromRegistry(string hash)
@@ -38,7 +38,7 @@ namespace JalvaLin
             return Registry.CurrentUser.CreateSubKey(appRegistryKey).GetValue(hash) != null;
         }
 
-        private static string GetRegistryStringForAppliactions(Applications applications)
+        private static string GetRegistryStringForApplications(Applications applications)
         {
             string registryString = applications.WindowsUserName;
 

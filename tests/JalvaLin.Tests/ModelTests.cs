@@ -32,8 +32,8 @@ namespace JalvaLin.Tests
                 TestSupport.StoreOfflineLicense(applications, "302", "Valid", lockTime)));
             RegistryUtility.RemoveFromRegistry(TestSupport.StoreOfflineLicense(applications, "303", "Valid", lockTime));
 
-            Applications offline = AppFilters.GetOfflineLicenseAppliactions(applications);
-            Applications online = AppFilters.GetOnlineLicenseAppliactions(applications);
+            Applications offline = AppFilters.GetOfflineLicenseApplications(applications);
+            Applications online = AppFilters.GetOnlineLicenseApplications(applications);
 
             Assert.Equal(new[] { "301" }, ProductNumbers(offline));
             Assert.Equal("Valid", offline.GetFirstApplicationPackage().ApplicationDataList[0].OutputLicenseState);

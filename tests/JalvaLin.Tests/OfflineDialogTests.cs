@@ -70,7 +70,7 @@ namespace JalvaLin.Tests
             Assert.Null(AppUtility.GetAppDataOfflineLicReqFilePath(acceptedId));
             Assert.Equal(new[] { "Valid", "", "" }, Model.ApplicationList.GetFirstApplicationPackage().ApplicationDataList
                 .ConvertAll(a => a.OutputLicenseState).ToArray());
-            Assert.Equal("Valid", AppFilters.GetOfflineLicenseAppliactions(Model.ApplicationList)
+            Assert.Equal("Valid", AppFilters.GetOfflineLicenseApplications(Model.ApplicationList)
                 .GetFirstApplicationPackage().ApplicationDataList[0].OutputLicenseState);
         }
 

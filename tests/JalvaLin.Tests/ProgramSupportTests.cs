@@ -19,7 +19,7 @@ namespace JalvaLin.Tests
 
             using (DialogCloser closer = new DialogCloser())
             {
-                AppUtility.RegisterAppliactions(Model.ApplicationList);
+                AppUtility.RegisterApplications(Model.ApplicationList);
 
                 string code = TranslationManager.Translate("Gui.Code");
                 Assert.Equal(new[] { "Heat\r\nProgram 701: no network licence is granted.\r\n(" + code + ": -40)\r\n\r\n\n" +
