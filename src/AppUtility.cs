@@ -108,25 +108,23 @@ namespace JalvaLin
         {
             applications.SetOutputLicenseState("Demo");
             
-            // The variable names are swapped: this one holds the offline-licence group.
-            Applications onlineApplications = AppFilters.GetOfflineLicenseApplications(applications);
-            if (onlineApplications != null)
-            {
-                Logger.Log("\n##### OFFLINE LICENSES #####");
-                Logger.Log(onlineApplications.GetNamesAsString());
-                StoreActivationOnServer(onlineApplications);
-                CopyOutputLicenseState(onlineApplications, applications);
-            }
-
-            // This one holds the online group; only this group talks to the server live
-            // (forOfflineLicenses is false).
-            Applications offlineApplications = AppFilters.GetOnlineLicenseApplications(applications);
+            Applications offlineApplications = AppFilters.GetOfflineLicenseApplications(applications);
             if (offlineApplications != null)
             {
-                Logger.Log("\n##### ONLINE LICENSES #####");
+                Logger.Log("\n##### OFFLINE LICENSES #####");
                 Logger.Log(offlineApplications.GetNamesAsString());
-                RegisterApplicationsOnServer(offlineApplications, false);
+                StoreActivationOnServer(offlineApplications);
                 CopyOutputLicenseState(offlineApplications, applications);
+            }
+
+            // Only the online group talks to the server live (forOfflineLicenses is false).
+            Applications onlineApplications = AppFilters.GetOnlineLicenseApplications(applications);
+            if (onlineApplications != null)
+            {
+                Logger.Log("\n##### ONLINE LICENSES #####");
+                Logger.Log(onlineApplications.GetNamesAsString());
+                RegisterApplicationsOnServer(onlineApplications, false);
+                CopyOutputLicenseState(onlineApplications, applications);
             }
         }
 
@@ -415,20 +413,20 @@ namespace JalvaLin
 
         public static void UnregisterApplications(Applications applications)
         {
-            Applications onlineApplications = AppFilters.GetOfflineLicenseApplications(applications);
-            if (onlineApplications != null)
-            {
-                Logger.Log("\n##### OFFLINE LICENSES #####");
-                Logger.Log(onlineApplications.GetNamesAsString());
-                StoreDeactivationOnServer(onlineApplications);
-            }
-
-            Applications offlineApplications = AppFilters.GetOnlineLicenseApplications(applications);
+            Applications offlineApplications = AppFilters.GetOfflineLicenseApplications(applications);
             if (offlineApplications != null)
             {
-                Logger.Log("\n##### ONLINE LICENSES #####");
+                Logger.Log("\n##### OFFLINE LICENSES #####");
                 Logger.Log(offlineApplications.GetNamesAsString());
-                UnregisterApplicationsOnServer(offlineApplications, false);
+                StoreDeactivationOnServer(offlineApplications);
+            }
+
+            Applications onlineApplications = AppFilters.GetOnlineLicenseApplications(applications);
+            if (onlineApplications != null)
+            {
+                Logger.Log("\n##### ONLINE LICENSES #####");
+                Logger.Log(onlineApplications.GetNamesAsString());
+                UnregisterApplicationsOnServer(onlineApplications, false);
             }
         }
         /// <summary>
