@@ -426,16 +426,16 @@ namespace JalvaLin
             if (e.ColumnIndex == NETLIC_COLUMN)
             {
                 int rowIndex = e.RowIndex;
-                ApplicationPackage applications = Model.ApplicationList.GetFirstApplicationPackage();
+                ApplicationPackage applicationPackage = Model.ApplicationList.GetFirstApplicationPackage();
 
                 // Client data is taken from NetCalc here, while the grid update takes it from
                 // Model.ApplicationList.
                 NetCalc.NetCalcClientData netCalcData = NetCalc.GetClientData();
-                int clientId = Convert.ToInt32(applications.HostClientId);
+                int clientId = Convert.ToInt32(applicationPackage.HostClientId);
                 netCalcData.m_clientId = clientId;
 
-                int trialInfo = Convert.ToInt32(applications.TrialInfo);
-                ApplicationData application = applications.ApplicationDataList[rowIndex];
+                int trialInfo = Convert.ToInt32(applicationPackage.TrialInfo);
+                ApplicationData application = applicationPackage.ApplicationDataList[rowIndex];
                 // Only ON and OFF are handled. Clicks on disabled cells fall through the switch
                 // and do nothing.
                 GridCellState state = (GridCellState)dataGridView.Rows[rowIndex].Cells[NETLIC_COLUMN].Tag;

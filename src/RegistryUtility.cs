@@ -23,13 +23,13 @@ namespace JalvaLin
 
         public static void RemoveFromRegistry(string hash)
         {
-            RegistryKey localMachineKey = Registry.CurrentUser.CreateSubKey(appRegistryKey);
-            object objectValue = localMachineKey.GetValue(hash);
+            RegistryKey appKey = Registry.CurrentUser.CreateSubKey(appRegistryKey);
+            object objectValue = appKey.GetValue(hash);
             if (objectValue != null)
             {
-                localMachineKey.DeleteValue(hash);
+                appKey.DeleteValue(hash);
                 string newHash = hash.Substring(0, hash.Length - 1) + "g";
-                localMachineKey.SetValue(newHash, objectValue);
+                appKey.SetValue(newHash, objectValue);
             }
         }
 
