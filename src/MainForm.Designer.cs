@@ -29,7 +29,7 @@ namespace JalvaLin
             this.clientIdLabel = new System.Windows.Forms.Label();
             this.serverActiveLabel = new System.Windows.Forms.Label();
             this.showOfflineDialogButton = new System.Windows.Forms.Button();
-            this.netwrokLicenseServerLabel = new System.Windows.Forms.Label();
+            this.networkLicenseServerLabel = new System.Windows.Forms.Label();
             this.offlineInfoButton = new System.Windows.Forms.Button();
             this.aboutButton = new System.Windows.Forms.Button();
             this.islValidLegendImage = new System.Windows.Forms.PictureBox();
@@ -40,7 +40,7 @@ namespace JalvaLin
             this.offlineLicDemoLegendImage = new System.Windows.Forms.PictureBox();
             this.licReturnedLegendImage = new System.Windows.Forms.PictureBox();
             this.islInvalidLegendImage = new System.Windows.Forms.PictureBox();
-            this.legendGoupBox = new System.Windows.Forms.GroupBox();
+            this.legendGroupBox = new System.Windows.Forms.GroupBox();
             this.licReturnedLegendLabel = new System.Windows.Forms.TextBox();
             this.islInvalidLegendLabel = new System.Windows.Forms.TextBox();
             this.islValidLegendLabel = new System.Windows.Forms.TextBox();
@@ -59,7 +59,7 @@ namespace JalvaLin
             ((System.ComponentModel.ISupportInitialize)(this.offlineLicDemoLegendImage)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.licReturnedLegendImage)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.islInvalidLegendImage)).BeginInit();
-            this.legendGoupBox.SuspendLayout();
+            this.legendGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
             // dataGridView
@@ -209,15 +209,15 @@ namespace JalvaLin
             this.showOfflineDialogButton.UseVisualStyleBackColor = true;
             this.showOfflineDialogButton.Click += new System.EventHandler(this.showOfflineActionsDialogButton_Click);
             // 
-            // netwrokLicenseServerLabel
+            // networkLicenseServerLabel
             // 
-            this.netwrokLicenseServerLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.netwrokLicenseServerLabel.Location = new System.Drawing.Point(235, 582);
-            this.netwrokLicenseServerLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
-            this.netwrokLicenseServerLabel.Name = "netwrokLicenseServerLabel";
-            this.netwrokLicenseServerLabel.Size = new System.Drawing.Size(253, 15);
-            this.netwrokLicenseServerLabel.TabIndex = 17;
-            this.netwrokLicenseServerLabel.Text = "!Brak połączenia z serwerem licencji sieciowych";
+            this.networkLicenseServerLabel.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
+            this.networkLicenseServerLabel.Location = new System.Drawing.Point(235, 582);
+            this.networkLicenseServerLabel.Margin = new System.Windows.Forms.Padding(2, 0, 2, 0);
+            this.networkLicenseServerLabel.Name = "networkLicenseServerLabel";
+            this.networkLicenseServerLabel.Size = new System.Drawing.Size(253, 15);
+            this.networkLicenseServerLabel.TabIndex = 17;
+            this.networkLicenseServerLabel.Text = "!Brak połączenia z serwerem licencji sieciowych";
             // 
             // offlineInfoButton
             // 
@@ -333,34 +333,34 @@ namespace JalvaLin
             this.islInvalidLegendImage.TabIndex = 21;
             this.islInvalidLegendImage.TabStop = false;
             // 
-            // legendGoupBox
+            // legendGroupBox
             // 
-            this.legendGoupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
+            this.legendGroupBox.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.legendGoupBox.Controls.Add(this.licReturnedLegendLabel);
-            this.legendGoupBox.Controls.Add(this.islInvalidLegendLabel);
-            this.legendGoupBox.Controls.Add(this.islValidLegendLabel);
-            this.legendGoupBox.Controls.Add(this.offlineLicDemoLegendLabel);
-            this.legendGoupBox.Controls.Add(this.licDemoDisabledLegendLabel);
-            this.legendGoupBox.Controls.Add(this.licFullDisabledLegendLabel);
-            this.legendGoupBox.Controls.Add(this.offlineLicFullLegendLabel);
-            this.legendGoupBox.Controls.Add(this.licTakenLegendLabel);
-            this.legendGoupBox.Controls.Add(this.islInvalidLegendImage);
-            this.legendGoupBox.Controls.Add(this.licTakenLegendImage);
-            this.legendGoupBox.Controls.Add(this.licReturnedLegendImage);
-            this.legendGoupBox.Controls.Add(this.islValidLegendImage);
-            this.legendGoupBox.Controls.Add(this.offlineLicDemoLegendImage);
-            this.legendGoupBox.Controls.Add(this.offlineLicFullLegendImage);
-            this.legendGoupBox.Controls.Add(this.licDemoDisabledLegendImage);
-            this.legendGoupBox.Controls.Add(this.licFullDisabledLegendImage);
-            this.legendGoupBox.Location = new System.Drawing.Point(5, 392);
-            this.legendGoupBox.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
-            this.legendGoupBox.Name = "legendGoupBox";
-            this.legendGoupBox.Padding = new System.Windows.Forms.Padding(2, 2, 2, 2);
-            this.legendGoupBox.Size = new System.Drawing.Size(673, 181);
-            this.legendGoupBox.TabIndex = 21;
-            this.legendGoupBox.TabStop = false;
-            this.legendGoupBox.Text = "!Legenda";
+            this.legendGroupBox.Controls.Add(this.licReturnedLegendLabel);
+            this.legendGroupBox.Controls.Add(this.islInvalidLegendLabel);
+            this.legendGroupBox.Controls.Add(this.islValidLegendLabel);
+            this.legendGroupBox.Controls.Add(this.offlineLicDemoLegendLabel);
+            this.legendGroupBox.Controls.Add(this.licDemoDisabledLegendLabel);
+            this.legendGroupBox.Controls.Add(this.licFullDisabledLegendLabel);
+            this.legendGroupBox.Controls.Add(this.offlineLicFullLegendLabel);
+            this.legendGroupBox.Controls.Add(this.licTakenLegendLabel);
+            this.legendGroupBox.Controls.Add(this.islInvalidLegendImage);
+            this.legendGroupBox.Controls.Add(this.licTakenLegendImage);
+            this.legendGroupBox.Controls.Add(this.licReturnedLegendImage);
+            this.legendGroupBox.Controls.Add(this.islValidLegendImage);
+            this.legendGroupBox.Controls.Add(this.offlineLicDemoLegendImage);
+            this.legendGroupBox.Controls.Add(this.offlineLicFullLegendImage);
+            this.legendGroupBox.Controls.Add(this.licDemoDisabledLegendImage);
+            this.legendGroupBox.Controls.Add(this.licFullDisabledLegendImage);
+            this.legendGroupBox.Location = new System.Drawing.Point(5, 392);
+            this.legendGroupBox.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
+            this.legendGroupBox.Name = "legendGroupBox";
+            this.legendGroupBox.Padding = new System.Windows.Forms.Padding(2, 2, 2, 2);
+            this.legendGroupBox.Size = new System.Drawing.Size(673, 181);
+            this.legendGroupBox.TabIndex = 21;
+            this.legendGroupBox.TabStop = false;
+            this.legendGroupBox.Text = "!Legenda";
             // 
             // licReturnedLegendLabel
             // 
@@ -472,11 +472,11 @@ namespace JalvaLin
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(686, 606);
-            this.Controls.Add(this.legendGoupBox);
+            this.Controls.Add(this.legendGroupBox);
             this.Controls.Add(this.aboutButton);
             this.Controls.Add(this.offlineInfoButton);
             this.Controls.Add(this.serverActiveLabel);
-            this.Controls.Add(this.netwrokLicenseServerLabel);
+            this.Controls.Add(this.networkLicenseServerLabel);
             this.Controls.Add(this.showOfflineDialogButton);
             this.Controls.Add(this.infoGroupBox);
             this.Controls.Add(this.closeButton);
@@ -501,8 +501,8 @@ namespace JalvaLin
             ((System.ComponentModel.ISupportInitialize)(this.offlineLicDemoLegendImage)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.licReturnedLegendImage)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.islInvalidLegendImage)).EndInit();
-            this.legendGoupBox.ResumeLayout(false);
-            this.legendGoupBox.PerformLayout();
+            this.legendGroupBox.ResumeLayout(false);
+            this.legendGroupBox.PerformLayout();
             this.ResumeLayout(false);
 
         }
@@ -520,7 +520,7 @@ namespace JalvaLin
         private System.Windows.Forms.Label userNameLabel;
         private System.Windows.Forms.Button showOfflineDialogButton;
         private System.Windows.Forms.Label serverActiveLabel;
-        private System.Windows.Forms.Label netwrokLicenseServerLabel;
+        private System.Windows.Forms.Label networkLicenseServerLabel;
         private System.Windows.Forms.Button offlineInfoButton;
         private System.Windows.Forms.Button aboutButton;
         private System.Windows.Forms.PictureBox islValidLegendImage;
@@ -531,7 +531,7 @@ namespace JalvaLin
         private System.Windows.Forms.PictureBox offlineLicDemoLegendImage;
         private System.Windows.Forms.PictureBox licReturnedLegendImage;
         private System.Windows.Forms.PictureBox islInvalidLegendImage;
-        private System.Windows.Forms.GroupBox legendGoupBox;
+        private System.Windows.Forms.GroupBox legendGroupBox;
         private System.Windows.Forms.TextBox licTakenLegendLabel;
         private System.Windows.Forms.TextBox islInvalidLegendLabel;
         private System.Windows.Forms.TextBox islValidLegendLabel;

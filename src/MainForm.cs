@@ -53,7 +53,7 @@ namespace JalvaLin
             computerIdLabel.Text = TranslationManager.Translate("Gui.CompHash");
             computerIdValueTextBox.Text = AppUtility.GetComputerId();
 
-            legendGoupBox.Text = TranslationManager.Translate("Gui.Legend.BoxTitle");
+            legendGroupBox.Text = TranslationManager.Translate("Gui.Legend.BoxTitle");
             islValidLegendLabel.Text = TranslationManager.Translate("Gui.Legend.IslValid");
             islInvalidLegendLabel.Text = TranslationManager.Translate("Gui.Legend.IslInvalid");
             licTakenLegendLabel.Text = TranslationManager.Translate("Gui.Legend.LicTaken");
@@ -92,7 +92,7 @@ namespace JalvaLin
             closeButton.Text = TranslationManager.Translate("Gui.Close");
             aboutButton.Text = TranslationManager.Translate("Gui.AboutApp");
             showOfflineDialogButton.Text = TranslationManager.Translate("Gui.ShowOfflineDialog");
-            netwrokLicenseServerLabel.Text = TranslationManager.Translate("Gui.NetworkLicenseServer");
+            networkLicenseServerLabel.Text = TranslationManager.Translate("Gui.NetworkLicenseServer");
 
             int clientId = Convert.ToInt32(firstApp.HostClientId);
             int trialInfo = Convert.ToInt32(firstApp.TrialInfo);
@@ -372,7 +372,7 @@ namespace JalvaLin
         {
             bool active = NetCalc.IsServerActive();
             serverActiveLabel.Image = active ? greenCircleImage : redCircleImage;
-            netwrokLicenseServerLabel.Text = TranslationManager.Translate(active ? "Gui.NetworkLicenseServerOnline" : "Gui.NetworkLicenseServerOffline");
+            networkLicenseServerLabel.Text = TranslationManager.Translate(active ? "Gui.NetworkLicenseServerOnline" : "Gui.NetworkLicenseServerOffline");
         }
 
         private bool FillGrid()

@@ -67,7 +67,7 @@ namespace JalvaLin.Tests
                     MainForm form = OpenGrid("0", "30", out input);
 
                     Assert.Same(TestSupport.GetField<Image>(form, "redCircleImage"), TestSupport.GetField<Label>(form, "serverActiveLabel").Image);
-                    Assert.Equal(TranslationManager.Translate("Gui.NetworkLicenseServerOffline"), TestSupport.GetField<Label>(form, "netwrokLicenseServerLabel").Text);
+                    Assert.Equal(TranslationManager.Translate("Gui.NetworkLicenseServerOffline"), TestSupport.GetField<Label>(form, "networkLicenseServerLabel").Text);
                     Assert.Contains(TranslationManager.Translate("Messages.NoConnection"), closer.AllTexts);
                     // A trial client without the server: ISL-valid programs run as Trial.
                     Assert.Equal(new[] { "Trial", "Demo", "Trial" },
