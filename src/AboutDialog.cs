@@ -26,7 +26,7 @@ namespace JalvaLin
             // Only the stored value "1" ticks the box; a missing (null) value or any other string
             // leaves it unchecked.
             String showUpdatesState = RegistryUtility.GetShowUpdatesState();
-            showUpdatesCheckBox.Checked = (showUpdatesState != null && showUpdatesState.Equals("1"));
+            showUpdatesCheckBox.Checked = (showUpdatesState != null && showUpdatesState.Equals(RegistryUtility.SHOW_UPDATES_VALUE_TRUE));
         }
 
         private void closeButton_Click(object sender, EventArgs e)
@@ -41,9 +41,9 @@ namespace JalvaLin
 
         private void showUpdatesCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            // Unticking stores SHOW_UPDATES_VALUE_FALSE rather than a literal, so the read side in
-            // the constructor treats anything except "1" as off.
-            RegistryUtility.SetShowUpdatesState(showUpdatesCheckBox.Checked ? "1" : RegistryUtility.SHOW_UPDATES_VALUE_FALSE);
+            // Unticking stores SHOW_UPDATES_VALUE_FALSE, and the read side in the constructor treats
+            // anything except "1" as off.
+            RegistryUtility.SetShowUpdatesState(showUpdatesCheckBox.Checked ? RegistryUtility.SHOW_UPDATES_VALUE_TRUE : RegistryUtility.SHOW_UPDATES_VALUE_FALSE);
         }
         
         private void saveReportButton_Click(object sender, EventArgs e)

@@ -144,14 +144,14 @@ namespace JalvaLin
 
             // For offline files, or a positive client id with positive trial info, only programs
             // with a valid ISL licence are sent. Otherwise every program in the package is sent.
-            int[] programIdArray = GetProgramIdArray((forOfflineLicenses || (clientId > 0 && trialInfoUsageValue > 0) ?
+            int[] programIdArray = GetProgramIdArray((forOfflineLicenses || (clientId > AppUtility.CLIENT_ID_TRIAL && trialInfoUsageValue > 0) ?
                 AppFilters.GetIslValidApplications(applications) : applications).GetFirstApplicationPackage());
 
             int numOfPrograms = programIdArray.Length;
             // With no programs there is no server call, and the states stay whatever the caller
             // set.
             if (numOfPrograms == 0)
-                return 0;
+                return NetCalc.NETCALC_ERROR_SUCCESS;
 
             CodeMessagePair resp_code_message = new CodeMessagePair();
             CodeMessagePair[] data_code_message_array = new CodeMessagePair[numOfPrograms];
@@ -174,11 +174,11 @@ namespace JalvaLin
             if (clientId == AppUtility.CLIENT_ID_TRIAL || (clientId > AppUtility.CLIENT_ID_TRIAL && trialInfoUsageValue < 0))
             {
                 // NetCalc returns failure only if server is unreachable or received invalid /  forged request.
-                if (netCalcResult == 0)
+                if (netCalcResult == NetCalc.NETCALC_ERROR_SUCCESS)
                 {
                     // If some of the applications are not available on server we have to show message box.
-                    if (resp_code_message.Code == -10 ||
-                        resp_code_message.Code == -50)
+                    if (resp_code_message.Code == NetCalc.NETCALC_GENERAL_RESPONSE_TRUE ||
+                        resp_code_message.Code == NetCalc.NETCALC_GENERAL_RESPONSE_SOFT_FALSE)
                     {
                         List<String> serverMessagesList = new List<String>(numOfPrograms);
                         List<String> applicationNameList = new List<String>(numOfPrograms);
@@ -195,8 +195,8 @@ namespace JalvaLin
                             // -50, -40 and -41 add a line to the message box.
                             switch (code)
                             {
-                                case -51:
-                                case -50:
+                                case NetCalc.NETCALC_RESPONSE_SOFT_FALSE_TIME_CHANGED:
+                                case NetCalc.NETCALC_RESPONSE_SOFT_FALSE:
                                     serverMessagesList.Add(message);
                                     applicationNameList.Add(applicationData.Name);
                                     applicationCodeList.Add(code);
@@ -206,7 +206,7 @@ namespace JalvaLin
                                     applicationData.OutputLicenseState = forOfflineLicenses ? "Demo"
                                         : requestVersion == 2 ? "Valid" : "Trial";
                                     break;
-                                case -40:
+                                case NetCalc.NETCALC_RESPONSE_FALSE:
                                     serverMessagesList.Add(message);
                                     applicationNameList.Add(applicationData.Name);
                                     applicationCodeList.Add(code);
@@ -214,18 +214,18 @@ namespace JalvaLin
                                     applicationData.OutputLicenseState = requestVersion == 2 ? "Demo"
                                         : "Trial";
                                     break;
-                                case -41:
+                                case NetCalc.NETCALC_RESPONSE_FALSE_TIME_CHANGED:
                                     serverMessagesList.Add(message);
                                     applicationNameList.Add(applicationData.Name);
                                     applicationCodeList.Add(code);
 
                                     applicationData.OutputLicenseState = "Demo";
                                     break;
-                                case -33:
-                                case -30:
+                                case NetCalc.NETCALC_RESPONSE_ERROR_EXCEPTION:
+                                case NetCalc.NETCALC_RESPONSE_ERROR:
                                     applicationData.OutputLicenseState = "Demo";
                                     break;
-                                case -10:
+                                case NetCalc.NETCALC_RESPONSE_TRUE_LOCK:
                                     // A request of version 2 becomes Valid. Later versions fall
                                     // back to Trial unless the local ISL licence is valid.
                                     if (requestVersion == 2)
@@ -234,7 +234,7 @@ namespace JalvaLin
                                         applicationData.OutputLicenseState = applicationData.IsIslLicenseValid() ? 
                                             "Valid" : "Trial";
                                     break;
-                                case -9:
+                                case NetCalc.NETCALC_RESPONSE_TRUE_LOCK_TRIAL:
                                     applicationData.OutputLicenseState = forOfflineLicenses ? "Demo"
                                         : requestVersion == 2 ? "Valid" : "Trial";
                                     break;
@@ -258,10 +258,10 @@ namespace JalvaLin
             {
                 // NetCalc returns failure only if server is unreachable or received invalid / forged request.
                 // If some of the applications are not available on server we have to show message box.
-                if (netCalcResult == 0)
+                if (netCalcResult == NetCalc.NETCALC_ERROR_SUCCESS)
                 {
-                    if (resp_code_message.Code == -10 ||
-                        resp_code_message.Code == -50)
+                    if (resp_code_message.Code == NetCalc.NETCALC_GENERAL_RESPONSE_TRUE ||
+                        resp_code_message.Code == NetCalc.NETCALC_GENERAL_RESPONSE_SOFT_FALSE)
                     {
                         List<String> serverMessagesList = new List<String>(numOfPrograms);
                         List<String> applicationNameList = new List<String>(numOfPrograms);
@@ -276,8 +276,8 @@ namespace JalvaLin
 
                             switch (code)
                             {
-                                case -51:
-                                case -50:
+                                case NetCalc.NETCALC_RESPONSE_SOFT_FALSE_TIME_CHANGED:
+                                case NetCalc.NETCALC_RESPONSE_SOFT_FALSE:
                                     serverMessagesList.Add(message);
                                     applicationNameList.Add(applicationData.Name);
                                     applicationCodeList.Add(code);
@@ -286,21 +286,21 @@ namespace JalvaLin
                                         : "Valid";
                                     break;
                                 case -42:
-                                case -41:
+                                case NetCalc.NETCALC_RESPONSE_FALSE_TIME_CHANGED:
                                     serverMessagesList.Add(message);
                                     applicationNameList.Add(applicationData.Name);
                                     applicationCodeList.Add(code);
 
                                     applicationData.OutputLicenseState = "Demo";
                                     break;
-                                case -33:
-                                case -30:
+                                case NetCalc.NETCALC_RESPONSE_ERROR_EXCEPTION:
+                                case NetCalc.NETCALC_RESPONSE_ERROR:
                                     applicationData.OutputLicenseState = "Demo";
                                     break;
-                                case -10:
+                                case NetCalc.NETCALC_RESPONSE_TRUE_LOCK:
                                     applicationData.OutputLicenseState = "Valid";
                                     break;
-                                case -9:
+                                case NetCalc.NETCALC_RESPONSE_TRUE_LOCK_TRIAL:
                                     applicationData.OutputLicenseState = forOfflineLicenses ? "Demo"
                                         : "Valid";
                                     break;
@@ -352,7 +352,7 @@ namespace JalvaLin
 
                     if (applications.RequestMode.Equals("Lock"))
                     {
-                        if (RegisterApplicationsOnServer(applications, true) == 0)
+                        if (RegisterApplicationsOnServer(applications, true) == NetCalc.NETCALC_ERROR_SUCCESS)
                         {
                             // A single-program request produces a response only if that program
                             // came out Valid. Requests for several programs are always answered
@@ -442,12 +442,12 @@ namespace JalvaLin
             NetCalc.NetCalcClientData netCalcClientData = applications.GetClientData();
             netCalcClientData.m_clientId = clientId;
 
-            int[] programIdArray = GetProgramIdArray((forOfflineLicenses || (clientId > 0 && trialInfoUsageValue > 0) ? 
+            int[] programIdArray = GetProgramIdArray((forOfflineLicenses || (clientId > AppUtility.CLIENT_ID_TRIAL && trialInfoUsageValue > 0) ? 
                 AppFilters.GetIslValidApplications(applications) : applications).GetFirstApplicationPackage());
 
             int numOfPrograms = programIdArray.Length;
             if (numOfPrograms == 0)
-                return 0;
+                return NetCalc.NETCALC_ERROR_SUCCESS;
 
             CodeMessagePair resp_code_message = new CodeMessagePair();
             CodeMessagePair[] data_code_message_array = new CodeMessagePair[numOfPrograms];
@@ -460,8 +460,8 @@ namespace JalvaLin
 
             //show message only if server unreachable
             //in all other cases consider that unlock was successful
-            if (netCalcResult == -20 || 
-                netCalcResult == -30)
+            if (netCalcResult == NetCalc.NETCALC_ERROR_SERVER_CONNECTION || 
+                netCalcResult == NetCalc.NETCALC_ERROR_SERVER_SIDE)
             {
                 if (IsMessageAllowed())
                     MainForm.ShowLicReturnFailedMessage(AppUtility.AppName);
@@ -496,7 +496,7 @@ namespace JalvaLin
                     Applications applications = XmlUtility.ReadCipherXmlFile(path);
                     if (applications.RequestMode.Equals("Unlock"))
                     {
-                        if (UnregisterApplicationsOnServer(applications, true) == 0)
+                        if (UnregisterApplicationsOnServer(applications, true) == NetCalc.NETCALC_ERROR_SUCCESS)
                         {
                             XmlUtility.WriteCipherXmlFile(path, applications);
                             successMessage += applications.GetNamesAsString();
@@ -770,8 +770,8 @@ namespace JalvaLin
                 if (TopMostMessageBox.Show(TranslationManager.Translate("Gui.ShouldShowAvailableUpdates"), 
                     AppName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    RegistryUtility.SetShowUpdatesState("1");
-                    showUpdatesState = "1";
+                    RegistryUtility.SetShowUpdatesState(RegistryUtility.SHOW_UPDATES_VALUE_TRUE);
+                    showUpdatesState = RegistryUtility.SHOW_UPDATES_VALUE_TRUE;
                 }
                 else
                 {
@@ -780,7 +780,7 @@ namespace JalvaLin
                 }
             }
 
-            if (firedWithButton || (showUpdatesState != null && showUpdatesState.Equals("1")))
+            if (firedWithButton || (showUpdatesState != null && showUpdatesState.Equals(RegistryUtility.SHOW_UPDATES_VALUE_TRUE)))
             {
                 var updatesInfo = XmlUtility.GetUpdatesInfo();
                 if (updatesInfo != null && updatesInfo.version != null && updatesInfo.link != null)

@@ -77,21 +77,22 @@ namespace JalvaLin
             // code, each group keeping its order in answers.
             foreach (SingleResponse singleResponse in jsonResponse.answers)
             {
-                if (singleResponse.code == -40 || singleResponse.code == -41)
+                if (singleResponse.code == NetCalc.NETCALC_RESPONSE_FALSE || singleResponse.code == NetCalc.NETCALC_RESPONSE_FALSE_TIME_CHANGED)
                 {
                     resultString += GetPlainStringForSingleResponse(singleResponse);
                 }
             }
             foreach (SingleResponse singleResponse in jsonResponse.answers)
             {
-                if (singleResponse.code == -50 || singleResponse.code == -51)
+                if (singleResponse.code == NetCalc.NETCALC_RESPONSE_SOFT_FALSE || singleResponse.code == NetCalc.NETCALC_RESPONSE_SOFT_FALSE_TIME_CHANGED)
                 {
                     resultString += GetPlainStringForSingleResponse(singleResponse);
                 }
             }
             foreach (SingleResponse singleResponse in jsonResponse.answers)
             {
-                if (singleResponse.code != -40 && singleResponse.code != -41 && singleResponse.code != -50 && singleResponse.code != -51)
+                if (singleResponse.code != NetCalc.NETCALC_RESPONSE_FALSE && singleResponse.code != NetCalc.NETCALC_RESPONSE_FALSE_TIME_CHANGED &&
+                    singleResponse.code != NetCalc.NETCALC_RESPONSE_SOFT_FALSE && singleResponse.code != NetCalc.NETCALC_RESPONSE_SOFT_FALSE_TIME_CHANGED)
                 {
                     resultString += GetPlainStringForSingleResponse(singleResponse);
                 }
@@ -161,21 +162,22 @@ namespace JalvaLin
 
             foreach (SingleResponse singleResponse in jsonResponse.answers)
             {
-                if (singleResponse.code == -40 || singleResponse.code == -41)
+                if (singleResponse.code == NetCalc.NETCALC_RESPONSE_FALSE || singleResponse.code == NetCalc.NETCALC_RESPONSE_FALSE_TIME_CHANGED)
                 {
                     resultString += GetHtmlStringForSingleResponse(singleResponse);
                 }
             }
             foreach (SingleResponse singleResponse in jsonResponse.answers)
             {
-                if (singleResponse.code == -50 || singleResponse.code == -51)
+                if (singleResponse.code == NetCalc.NETCALC_RESPONSE_SOFT_FALSE || singleResponse.code == NetCalc.NETCALC_RESPONSE_SOFT_FALSE_TIME_CHANGED)
                 {
                     resultString += GetHtmlStringForSingleResponse(singleResponse);
                 }
             }
             foreach (SingleResponse singleResponse in jsonResponse.answers)
             {
-                if (singleResponse.code != -40 && singleResponse.code != -41 && singleResponse.code != -50 && singleResponse.code != -51)
+                if (singleResponse.code != NetCalc.NETCALC_RESPONSE_FALSE && singleResponse.code != NetCalc.NETCALC_RESPONSE_FALSE_TIME_CHANGED &&
+                    singleResponse.code != NetCalc.NETCALC_RESPONSE_SOFT_FALSE && singleResponse.code != NetCalc.NETCALC_RESPONSE_SOFT_FALSE_TIME_CHANGED)
                 {
                     resultString += GetHtmlStringForSingleResponse(singleResponse);     
                 }

@@ -99,7 +99,7 @@ namespace JalvaLin
 
             // A client id of -1 or 0 means offline actions are not available, so the button is
             // greyed out.
-            if (clientId == -1 || clientId == 0)
+            if (clientId == AppUtility.CLIENT_ID_DEMO || clientId == AppUtility.CLIENT_ID_TRIAL)
             {
                 showOfflineDialogButton.Enabled = false;
             }
@@ -206,7 +206,7 @@ namespace JalvaLin
                 ShowGeneralResponseMessage(netCalcResult, generalReply);
 
                 //brak id klienta
-                if (clientId == -1)
+                if (clientId == AppUtility.CLIENT_ID_DEMO)
                 {
                     for (int k = 0; k < appDataListAll.Count; k++)
                     {
@@ -225,11 +225,11 @@ namespace JalvaLin
                     return;
                 }
 
-                if (netCalcResult == 0)
+                if (netCalcResult == NetCalc.NETCALC_ERROR_SUCCESS)
                 {
                     // General codes -30 and -33 make every online app Demo. These are the same
                     // codes that map to the "no connection" rows in ShowNetCalcErrorMessage.
-                    if(generalReply.Code == -30 || generalReply.Code == -33 )
+                    if(generalReply.Code == NetCalc.NETCALC_GENERAL_RESPONSE_ERROR || generalReply.Code == NetCalc.NETCALC_GENERAL_RESPONSE_ERROR_EXCEPTION)
                     {
                         for (int k = 0; k < appDataListAll.Count; k++)
                         {
@@ -256,7 +256,7 @@ namespace JalvaLin
                         if (appDataFromOnline != null)
                         {
                             //odpowiedź na pytanie o lic dla aplikacji
-                            int perProgramCode = -10;
+                            int perProgramCode = NetCalc.NETCALC_RESPONSE_TRUE_LOCK;
                             for (int k = 0; k < programIds.Length; k++)
                             {
                                 if (programIds[k] == productNumber)
@@ -267,7 +267,7 @@ namespace JalvaLin
 
                             // Code -9 is checked before the file licence. It gives a locked "on"
                             // switch and reports Demo for request version 2, otherwise Trial.
-                            if(perProgramCode == -9)
+                            if(perProgramCode == NetCalc.NETCALC_RESPONSE_TRUE_LOCK_TRIAL)
                             {
                                 appDataFromList.OutputLicenseState = (requestVersion == 2) ? "Demo" : "Trial";
                                 dataGridView.Rows[appIndex].Cells[NETLIC_COLUMN].Value = onDisabledImage;
@@ -277,12 +277,12 @@ namespace JalvaLin
                             {
                                 // -11 shows the switch as off and -10 as on. The click handler
                                 // uses the same pair of codes.
-                                if (perProgramCode == -11)
+                                if (perProgramCode == NetCalc.NETCALC_RESPONSE_TRUE_UNLOCK)
                                 {
                                     dataGridView.Rows[appIndex].Cells[NETLIC_COLUMN].Value = offImage;
                                     dataGridView.Rows[appIndex].Cells[NETLIC_COLUMN].Tag = GridCellState.OFF;
                                 }
-                                else if (perProgramCode == -10)
+                                else if (perProgramCode == NetCalc.NETCALC_RESPONSE_TRUE_LOCK)
                                 {
                                     dataGridView.Rows[appIndex].Cells[NETLIC_COLUMN].Value = onImage;
                                     dataGridView.Rows[appIndex].Cells[NETLIC_COLUMN].Tag = GridCellState.ON;
@@ -298,7 +298,7 @@ namespace JalvaLin
                                     dataGridView.Rows[appIndex].Cells[NETLIC_COLUMN].Tag = GridCellState.OFF;
                                 }
                             }
-                            else if (perProgramCode == -10)
+                            else if (perProgramCode == NetCalc.NETCALC_RESPONSE_TRUE_LOCK)
                             {
                                 if (requestVersion == 2)
                                 {
@@ -413,7 +413,7 @@ namespace JalvaLin
                 UpdateGridLicenseStatesColumn();
             }
 
-            dataGridView.Columns[0].Width = 300;
+            dataGridView.Columns[NAME_COLUMN].Width = 300;
 
             return true;
         }
@@ -456,9 +456,9 @@ namespace JalvaLin
                         // Returning a licence (UNLOCK). The switch flips to off only when the
                         // per-program code is -11; any other code leaves the cell as it was. The
                         // message is shown for any code when the call succeeds.
-                        if (NetCalc.CallNetCalc(netCalcData, trialInfo, false, generalReply, programIds, perProgramReplies, NetCalc.CallType.UNLOCK, ref jsonResponse) == 0)
+                        if (NetCalc.CallNetCalc(netCalcData, trialInfo, false, generalReply, programIds, perProgramReplies, NetCalc.CallType.UNLOCK, ref jsonResponse) == NetCalc.NETCALC_ERROR_SUCCESS)
                         {
-                            if (perProgramReplies[0].Code == -11)
+                            if (perProgramReplies[0].Code == NetCalc.NETCALC_RESPONSE_TRUE_UNLOCK)
                             {
                                 dataGridView.Rows[rowIndex].Cells[NETLIC_COLUMN].Value = offImage;
                                 dataGridView.Rows[rowIndex].Cells[NETLIC_COLUMN].Tag = GridCellState.OFF;
@@ -482,9 +482,9 @@ namespace JalvaLin
                         JsonResponse jsonResponse2 = null;
                         // Taking a licence (LOCK). The switch flips to on only on code -10,
                         // mirroring the return path.
-                        if (NetCalc.CallNetCalc(netCalcData, trialInfo, false, generalReply2, programIds2, perProgramReplies2, NetCalc.CallType.LOCK, ref jsonResponse2) == 0)
+                        if (NetCalc.CallNetCalc(netCalcData, trialInfo, false, generalReply2, programIds2, perProgramReplies2, NetCalc.CallType.LOCK, ref jsonResponse2) == NetCalc.NETCALC_ERROR_SUCCESS)
                         {
-                            if (perProgramReplies2[0].Code == -10)
+                            if (perProgramReplies2[0].Code == NetCalc.NETCALC_RESPONSE_TRUE_LOCK)
                             {
                                 dataGridView.Rows[rowIndex].Cells[NETLIC_COLUMN].Value = onImage;
                                 dataGridView.Rows[rowIndex].Cells[NETLIC_COLUMN].Tag = GridCellState.ON;
@@ -534,8 +534,7 @@ namespace JalvaLin
             for (int i = 0; i < Model.ApplicationList.GetFirstApplicationPackage().ApplicationDataList.Count; i++)
             {
                 ApplicationData appData = Model.ApplicationList.GetFirstApplicationPackage().ApplicationDataList[i];
-                // Column 2 is NETLIC_COLUMN.
-                GridCellState state = (GridCellState)dataGridView.Rows[i].Cells[2].Tag;
+                GridCellState state = (GridCellState)dataGridView.Rows[i].Cells[NETLIC_COLUMN].Tag;
                 switch (state)
                 {
                     case GridCellState.ON:
@@ -591,9 +590,9 @@ namespace JalvaLin
         {
             if(AppUtility.IsMessageAllowed())
             {
-                if (netCalcResult == 0)
+                if (netCalcResult == NetCalc.NETCALC_ERROR_SUCCESS)
                 {
-                    if(generalResponse.Code == -40 || generalResponse.Code == -50)
+                    if(generalResponse.Code == NetCalc.NETCALC_GENERAL_RESPONSE_FALSE || generalResponse.Code == NetCalc.NETCALC_GENERAL_RESPONSE_SOFT_FALSE)
                     {
                         TopMostMessageBox.Show(generalResponse.Message, generalResponse.Code, MessageBoxIcon.Information);
                     }
@@ -627,11 +626,11 @@ namespace JalvaLin
             // Column index into both tables. -1 gives 0; 0, or a positive id while the trial
             // counts down, gives 1; any other id gives 2. An id below -1 also falls into column 2.
             int clientPosition; //zera -0 oznacza brak wpisanego id klienta, 1 - brak dostÄ™pu do licencji sieciowych, 2 - dostÄ™p do licencji sieciowych
-            if (clientId == -1)
+            if (clientId == AppUtility.CLIENT_ID_DEMO)
             {
                 clientPosition = 0;
             }
-            else if (clientId == 0 || (clientId > 0 && rightTrialWillEnd))
+            else if (clientId == AppUtility.CLIENT_ID_TRIAL || (clientId > AppUtility.CLIENT_ID_TRIAL && rightTrialWillEnd))
             {
                 clientPosition = 1;
             }
@@ -642,7 +641,9 @@ namespace JalvaLin
 
             // Row order of both tables follows this array. For example, -60 is row 3, which gives
             // MaintenanceBreak, and -70 is row 4, whose message is empty.
-            int[] errorCodes = { -20, -30, -33, -60, -70, -80, -85, -90 };
+            int[] errorCodes = { NetCalc.NETCALC_ERROR_SERVER_CONNECTION, NetCalc.NETCALC_ERROR_SERVER_SIDE,
+                NetCalc.NETCALC_ERROR_SERVER_EXCEPTION, NetCalc.NETCALC_ERROR_BREAK_MSG, NetCalc.NETCALC_ERROR_BREAK,
+                NetCalc.NETCALC_ERROR_REQUEST, NetCalc.NETCALC_ERROR_RESPONSE, NetCalc.NETCALC_ERROR_UNKNOWN };
 
             string[,] messageCodes = {
                 {"",                              "Messages.NoConnection",                                 "Messages.NoConnectionHard" },
