@@ -98,8 +98,7 @@ namespace JalvaLin
                 // report keeps every section in the same order.
                 if (File.Exists(logFilePath))
                 {
-                    String logs = File.ReadAllText(logFilePath);
-                    report += logs;
+                    report += File.ReadAllText(logFilePath);
                 }
                 report += "\n\n";
 

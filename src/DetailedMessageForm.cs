@@ -108,7 +108,7 @@ namespace JalvaLin
             // Program is split like ThisComputer, but the parts are printed reversed, second part
             // first with the first in brackets.
             String[] tmpArray = singleResponse.Program.Substring(0, singleResponse.Program.Length - 1).Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("\r\n{0} ({1})\r\n", tmpArray[1].ToString(), tmpArray[0]);
+            resultString += string.Format("\r\n{0} ({1})\r\n", tmpArray[1], tmpArray[0]);
 
             resultString += string.Format("\r\n {0} ({1}):", TranslationManager.Translate("Gui.DetailedMessageForm.Message"), singleResponse.code);
             resultString += string.Format("\r\n  {0}\r\n\r\n", singleResponse.message);
@@ -120,14 +120,14 @@ namespace JalvaLin
             String[] tmpLicResult = singleResponse.LicensesBeforeLaunch.Substring(0, singleResponse.LicensesBeforeLaunch.Length - 1).Split(new String[] { ";" }, 3, StringSplitOptions.RemoveEmptyEntries);
 
             tmpArray = tmpLicResult[0].Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("  {0} - {1}\r\n", TranslationManager.Translate("Gui.DetailedMessageForm.All"), tmpArray[1].ToString());
+            resultString += string.Format("  {0} - {1}\r\n", TranslationManager.Translate("Gui.DetailedMessageForm.All"), tmpArray[1]);
 
 
             tmpArray = tmpLicResult[1].Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("  {0} - {1}\r\n", TranslationManager.Translate("Gui.DetailedMessageForm.Taken"), tmpArray[1].ToString());
+            resultString += string.Format("  {0} - {1}\r\n", TranslationManager.Translate("Gui.DetailedMessageForm.Taken"), tmpArray[1]);
 
             tmpArray = tmpLicResult[2].Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("  {0} - {1}\r\n", TranslationManager.Translate("Gui.DetailedMessageForm.Free"), tmpArray[1].ToString());
+            resultString += string.Format("  {0} - {1}\r\n", TranslationManager.Translate("Gui.DetailedMessageForm.Free"), tmpArray[1]);
 
             if (singleResponse.ComputersWithALicense.Length > 0)
             {
@@ -196,10 +196,8 @@ namespace JalvaLin
         {
             string resultString = string.Empty;
 
-            String[] tmpArray = null;
-
-            tmpArray = singleResponse.Program.Substring(0, singleResponse.Program.Length - 1).Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("<br><h3>{0} ({1})</h3>", WebUtility.HtmlEncode(tmpArray[1].ToString()), WebUtility.HtmlEncode(tmpArray[0]));
+            String[] tmpArray = singleResponse.Program.Substring(0, singleResponse.Program.Length - 1).Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
+            resultString += string.Format("<br><h3>{0} ({1})</h3>", WebUtility.HtmlEncode(tmpArray[1]), WebUtility.HtmlEncode(tmpArray[0]));
             resultString += "<p>";
             resultString += string.Format("<b>{0} ({1}):</b>", TranslationManager.Translate("Gui.DetailedMessageForm.Message"), singleResponse.code);
             resultString += string.Format("<br>{0}<br>", WebUtility.HtmlEncode(singleResponse.message));
@@ -212,17 +210,17 @@ namespace JalvaLin
             
             resultString += "<tr>";
             tmpArray = tmpLicResult[0].Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("<td>{0} - </td> <td> &nbsp </td><td>{1}</td>", TranslationManager.Translate("Gui.DetailedMessageForm.All"), WebUtility.HtmlEncode(tmpArray[1].ToString()));
+            resultString += string.Format("<td>{0} - </td> <td> &nbsp </td><td>{1}</td>", TranslationManager.Translate("Gui.DetailedMessageForm.All"), WebUtility.HtmlEncode(tmpArray[1]));
             resultString += "</tr>";
 
             resultString += "<tr>";
             tmpArray = tmpLicResult[1].Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("<td>{0} - </td> <td> &nbsp </td><td>{1}</td>", TranslationManager.Translate("Gui.DetailedMessageForm.Taken"), WebUtility.HtmlEncode(tmpArray[1].ToString()));
+            resultString += string.Format("<td>{0} - </td> <td> &nbsp </td><td>{1}</td>", TranslationManager.Translate("Gui.DetailedMessageForm.Taken"), WebUtility.HtmlEncode(tmpArray[1]));
             resultString += "</tr>";
 
             resultString += "<tr>";
             tmpArray = tmpLicResult[2].Split(dashSeparator, 2, StringSplitOptions.RemoveEmptyEntries);
-            resultString += string.Format("<td>{0} - </td> <td> &nbsp </td><td>{1}</td>", TranslationManager.Translate("Gui.DetailedMessageForm.Free"), WebUtility.HtmlEncode(tmpArray[1].ToString()));
+            resultString += string.Format("<td>{0} - </td> <td> &nbsp </td><td>{1}</td>", TranslationManager.Translate("Gui.DetailedMessageForm.Free"), WebUtility.HtmlEncode(tmpArray[1]));
             resultString += "</tr>";
 
             resultString += "</table>";

@@ -709,8 +709,8 @@ namespace JalvaLin
                 }
             }
 
-            string errorMessageCode = (string)messageCodes.GetValue(errorCodesRow, clientPosition);
-            string resultProgramState = (string)generalStates.GetValue(errorCodesRow, clientPosition);
+            string errorMessageCode = messageCodes[errorCodesRow, clientPosition];
+            string resultProgramState = generalStates[errorCodesRow, clientPosition];
 
             // An empty key shows no box. That covers every case in column 0 (client id -1) and the
             // whole -70 row.

@@ -173,8 +173,6 @@ namespace JalvaLin
 
 
 
-            ret = -9999;
-
             IntPtr ptrJsonResponse = IntPtr.Zero;
 
             ret = ExecuteRequestNetCalcBridge(ptrJsonRequest, ref ptrJsonResponse);

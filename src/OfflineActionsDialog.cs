@@ -177,7 +177,6 @@ namespace JalvaLin
 
             foreach (Applications applications in applicationsListForUnlock)
             {
-                string productName = applications.GetFirstApplicationPackage().ApplicationDataList[0].Name;
                 // The timestamp was stored at lock time in this exact format.
                 DateTime fileTime = DateTime.ParseExact(applications.RequestTimeStamp, "dd.MM.yyyy HH:mm:ss", null);
 

@@ -195,9 +195,9 @@ namespace JalvaLin
             {
                 node.InnerText = node.InnerText.Trim();
             }
-            foreach (var child in node.ChildNodes)
+            foreach (XmlNode child in node.ChildNodes)
             {
-                TrimNodes((XmlNode)child);
+                TrimNodes(child);
             }
         }
 
