@@ -625,7 +625,7 @@ namespace JalvaLin
 
             // Column index into both tables. -1 gives 0; 0, or a positive id while the trial
             // counts down, gives 1; any other id gives 2. An id below -1 also falls into column 2.
-            int clientPosition; //zera -0 oznacza brak wpisanego id klienta, 1 - brak dostÄ™pu do licencji sieciowych, 2 - dostÄ™p do licencji sieciowych
+            int clientPosition; //zera -0 oznacza brak wpisanego id klienta, 1 - brak dostępu do licencji sieciowych, 2 - dostęp do licencji sieciowych
             if (clientId == AppUtility.CLIENT_ID_DEMO)
             {
                 clientPosition = 0;
