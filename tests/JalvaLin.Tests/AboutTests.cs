@@ -13,7 +13,7 @@ using Xunit;
 namespace JalvaLin.Tests
 {
     /// <summary>
-    /// Jobs 10 to 12: the About dialog, the update check and what the report lists.
+    /// The About dialog, the update check and what the report lists.
     /// </summary>
     public class AboutTests
     {

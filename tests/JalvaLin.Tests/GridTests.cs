@@ -8,7 +8,7 @@ using Xunit;
 namespace JalvaLin.Tests
 {
     /// <summary>
-    /// Jobs 3 and 4: the licence grid, as Program starts it in GRID mode.
+    /// The licence grid, as Program starts it in GRID mode.
     /// </summary>
     public class GridTests
     {

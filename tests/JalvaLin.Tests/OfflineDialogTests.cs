@@ -8,8 +8,7 @@ using Xunit;
 namespace JalvaLin.Tests
 {
     /// <summary>
-    /// Jobs 5 to 7: the offline dialog of the grid, up to the folder dialogs, and what its
-    /// handlers hand on to.
+    /// The offline dialog of the grid, up to the folder dialogs, and what its handlers hand on to.
     /// </summary>
     public class OfflineDialogTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace JalvaLin.Tests
 {
     /// <summary>
-    /// Jobs 13 and 15 and the translations: the server messages, the log and the English texts.
+    /// The server messages, the log and the English texts.
     /// </summary>
     public class ProgramSupportTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace JalvaLin.Tests
 {
     /// <summary>
-    /// Jobs 8 and 9: the standalone window's answers to the request files of an offline computer.
+    /// The standalone window's answers to the request files of an offline computer.
     /// </summary>
     public class RequestFileTests
     {

@@ -5,8 +5,8 @@ using Xunit;
 namespace JalvaLin.Tests
 {
     /// <summary>
-    /// Jobs 1 and 2: JalvaLin.exe started in a silent mode, against the NetCalc stand-in that
-    /// refuses every program.
+    /// JalvaLin.exe started in a silent mode, against the NetCalc stand-in that refuses every
+    /// program.
     /// </summary>
     public class SilentModeTests
     {

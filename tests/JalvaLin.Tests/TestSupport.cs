@@ -50,8 +50,8 @@ namespace JalvaLin.Tests
         }
 
         /// <summary>
-        /// Writes an input file in the form that the calling programs write (shared/JOBS.md); a
-        /// null trialInfo leaves the attribute out.
+        /// Writes an input file in the form that the calling programs write; a null trialInfo
+        /// leaves the attribute out.
         /// </summary>
         public static string WriteInput(string directory, string requestVersion, string hostClientId, string trialInfo,
             string requestMode, params App[] apps)
